@@ -40,8 +40,7 @@ namespace Plugin
 
         private static void InitializeLogger()
         {
-            var config = new LoggerConfiguration();
-            config = config
+            var config = new LoggerConfiguration()
                 .Enrich.WithProperty("ProjectName", ProjectName)
                 .Enrich.WithProperty("SourceName", SourceName)
                 .Enrich.WithProperty("ReleaseVersion", ReleaseVersion)
