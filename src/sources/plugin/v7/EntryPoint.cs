@@ -8,7 +8,6 @@ using Resto.Front.Api.Attributes;
 using Sentry.Serilog;
 using Serilog;
 using LogEventLevel = Serilog.Events.LogEventLevel;
-using LoggerConfiguration = Serilog.LoggerConfiguration;
 using static Plugin.Consts;
 
 namespace Plugin
